@@ -128,10 +128,11 @@ public class JobTests {
 	public void J6_ProgressMarkerFollowsTheCarAndTheEndWins () {
 		gGame game = Game(1);
 		Transform car = Find<RCCCarControllerV2>().transform;
-		car.position = new Vector3(0, 0, GameObject.Find("end").transform.position.z / 2);
+		float end = GameObject.Find("end").transform.position.z;
+		car.position = new Vector3(0, 0, end / 2);
 		Frames(7);
 		Assert.Equal(400f, game.cdist.ci.anchoredPosition3D.x, 3);
-		car.position = new Vector3(0, 0, 1000);
+		car.position = new Vector3(0, 0, end + 1);
 		Frames(7);
 		Assert.True(game.screenWin.activeSelf);
 	}
@@ -297,7 +298,7 @@ public class JobTests {
 		Input.mousePosition = new Vector3(-1, -1, 0);
 		Input.mouseButtons[0] = false;
 		Frames(1);
-		Assert.Equal(PedalRight.ButtonState.Up, gas.buttonState);
+		Assert.Equal(Control.MouseState.Up, gas.mouseState);
 		Frames(1);
 		Assert.Equal(Control.MouseState.Out, gas.mouseState);
 
