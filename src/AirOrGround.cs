@@ -36,12 +36,5 @@ public class AirOrGround : MonoBehaviour
             }
 
         }
-        else
-        {
-            foreach (rotateinair a in button)
-            {
-                a.ground = false;
-            }
-        }
     }
 }

@@ -347,6 +347,9 @@ public class JobTests {
 		Assert.Equal(0, body.angularVelocity.x);
 		wheels.SendMessage("OnTriggerStay", Find<gCoin>().GetComponent<Collider>());
 		Frames(2);
+		Assert.Equal(0, body.angularVelocity.x);
+		wheels.SendMessage("OnTriggerExit", GameObject.Find("Ground").GetComponent<Collider>());
+		Frames(2);
 		Assert.Equal(0.8f, body.angularVelocity.x, 5);
 	}
 }
