@@ -5,8 +5,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// One test a job (J1 to J14 in ../shared/GAPS.md), then the rules the jobs rest on. The scenes
-/// are the example's; engine state is static, so each test starts it anew and they run in turn.
+/// One test a job, then the rules the jobs rest on. The scenes are the example's; engine state
+/// is static, so each test starts it anew and they run in turn.
 /// </summary>
 public class JobTests {
 
@@ -53,7 +53,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J1_LevelSelectShowsLockedPlayableAndFinished () {
+	public void LevelSelectShowsLockedPlayableAndFinished () {
 		PlayerPrefs.SetInt("pelevel", 3);
 		PlayerPrefs.SetInt("lvl1", 3);
 		PlayerPrefs.SetInt("lvl2", 1);
@@ -70,7 +70,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J2_StartingALevelSavesItAndLoadsTheGame () {
+	public void StartingALevelSavesItAndLoadsTheGame () {
 		PlayerPrefs.SetInt("pelevel", 1);
 		Host.Load(1);
 		gLevels levels = Find<gLevels>();
@@ -83,14 +83,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3_LevelSelectBackToMenu () {
+	public void LevelSelectBackToMenu () {
 		Host.Load(1);
 		Find<gLevels>().LoadMenu();
 		Assert.Equal(0, Application.loadedLevel);
 	}
 
 	[Fact]
-	public void J4_LevelStartBuildsTheLevelAtNightWithUpgrades () {
+	public void LevelStartBuildsTheLevelAtNightWithUpgrades () {
 		PlayerPrefs.SetInt("up1", 2);
 		PlayerPrefs.SetInt("up2", 3);
 		PlayerPrefs.SetInt("up4", 2);
@@ -111,7 +111,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J5_CoinScoresOnceAndItsMarkerRisesAndGoes () {
+	public void CoinScoresOnceAndItsMarkerRisesAndGoes () {
 		gGame game = Game(1);
 		gCoin coin = Find<gCoin>();
 		coin.gameObject.SendMessage("OnTriggerEnter", Find<RCCCarControllerV2>().GetComponent<Collider>());
@@ -125,7 +125,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J6_ProgressMarkerFollowsTheCarAndTheEndWins () {
+	public void ProgressMarkerFollowsTheCarAndTheEndWins () {
 		gGame game = Game(1);
 		Transform car = Find<RCCCarControllerV2>().transform;
 		float end = GameObject.Find("end").transform.position.z;
@@ -138,7 +138,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J7_WinSavesProgressAndEndsTheLevel () {
+	public void WinSavesProgressAndEndsTheLevel () {
 		gGame game = Game(1);
 		game.AddScore(70);
 		game.Win();
@@ -152,7 +152,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J8_LoseEndsTheLevel () {
+	public void LoseEndsTheLevel () {
 		gGame game = Game(1);
 		game.Lose();
 		Assert.True(game.screenLose.activeSelf);
@@ -164,7 +164,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J9_PauseAndResume () {
+	public void PauseAndResume () {
 		gGame game = Game(1);
 		AudioSource sound = game.GetComponent<AudioSource>();
 		game.SetPause(true);
@@ -178,7 +178,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J10_LeavingALevelUnpausesAndLoadsTheScene () {
+	public void LeavingALevelUnpausesAndLoadsTheScene () {
 		gGame game = Game(7);
 		game.SetPause(true);
 		game.LoadMenu();
@@ -195,7 +195,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J11_PedalsAreSquaresFromTheScreenAndFollowThePointer () {
+	public void PedalsAreSquaresFromTheScreenAndFollowThePointer () {
 		Game(1);
 		PedalRight gas = Find<PedalRight>();
 		PedalLeft brake = Find<PedalLeft>();
@@ -207,7 +207,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J12_TransmissionHoldFlipsMoveUpOnce () {
+	public void TransmissionHoldFlipsMoveUpOnce () {
 		Game(1);
 		Transmission gear = Find<Transmission>();
 		Pointer(gear, false, 6);
@@ -216,7 +216,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J13_GasInTheAirLiftsTheNose () {
+	public void GasInTheAirLiftsTheNose () {
 		PlayerPrefs.SetInt("up4", 2);
 		Game(1);
 		Pointer(Find<PedalRight>(), true, 1);
@@ -227,7 +227,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J14_CameraFollowsTheCarAtXZero () {
+	public void CameraFollowsTheCarAtXZero () {
 		Game(1);
 		Find<RCCCarControllerV2>().transform.position = new Vector3(5, 2, 30);
 		Frames(1);
