@@ -51,8 +51,8 @@ public class gGame : MonoBehaviour
 	{
 		Up=new upgrade();
 		Up.loadUP();
-		// -1 is SleepTimeout.NeverSleep, keeping the screen on during play.
-		Screen.sleepTimeout=-1;
+		// Keeps the screen on during play.
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		fara=GameObject.Find("Fara");
 		faraf=GameObject.Find("faraf");
 		_snd=GetComponent<AudioSource>();

@@ -22,8 +22,8 @@ public class gLevels : MonoBehaviour
 		LoadPlayerData();
 		Debug.Log("Ended levels: ");
 		Debug.Log(p_endedLevel);
-		// btn needs at least 10 entries.
-		UpdateStars(10);
+		// btn needs at least p_maxLevel entries.
+		UpdateStars(p_maxLevel);
 	}
 	
 	void Update () 
