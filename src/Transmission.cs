@@ -12,7 +12,7 @@ public class Transmission : Control {
 	public float ButtonSize;
 	public float OffSet;
 	public float BottomPadding;
-	int tmp;
+	int framesOut;
 	
 	public enum ButtonState {
 		Normal,
@@ -44,12 +44,12 @@ public class Transmission : Control {
 		// Start resets the shown gear and the frame counter; unlike the pedals, Update does not
 		// re-run it.
 		moveUp=true;
-		tmp=0;
+		framesOut=0;
 		
 	}
 	
 	protected override void Update () {
-		// Skipped entirely while paused, so the rect keeps its size and tmp stops counting.
+		// Skipped entirely while paused, so the rect keeps its size and framesOut stops counting.
 		if (Time.timeScale > 0) {
 			base.Update(); //Call Parent
 			
@@ -70,16 +70,16 @@ public class Transmission : Control {
 				buttonState = ButtonState.Stay;
 				break;
 			}
-			// tmp counts frames spent outside Stay and is reset on a flip, so one hold flips
+			// framesOut counts frames spent outside Stay and is reset on a flip, so one hold flips
 			// moveUp once; the button must be out of Stay for more than 5 frames before the next
 			// hold flips it again.
 			if (buttonState == ButtonState.Stay) {
-				if (tmp>5) {
-					tmp=0;
+				if (framesOut>5) {
+					framesOut=0;
 					moveUp=!moveUp;
 				}
 			} else  {
-				tmp++;
+				framesOut++;
 			}
 		}
 	}

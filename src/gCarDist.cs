@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Moves the progress marker ci along the bar and calls Win once the car passes the end marker.
 /// </summary>
 public class gCarDist : MonoBehaviour {
-	int tt=0;
+	int frameCount=0;
 	float imgX=20;
 	float dist;
 	public RectTransform ci;
@@ -31,8 +31,8 @@ public class gCarDist : MonoBehaviour {
 	void Update () {
 		
 		if (on) {
-			tt++;
-			if (tt%7==0) {
+			frameCount++;
+			if (frameCount%7==0) {
 				float spos=start.position.z;
 				float cpos=car.position.z;
 				// Maps progress onto 20–780: halfway gives 0.5 × 760 + 20 = 400.

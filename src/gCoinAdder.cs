@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class gCoinAdder : MonoBehaviour {
 
-	float d=0;
+	float elapsed=0;
 	float dd;
 	
 	void Update () {
 		dd=Time.deltaTime;
-		d+=dd;
+		elapsed+=dd;
 		transform.position+=(new Vector3(0,dd*4,0));
 		// Rises 4 units per second and is removed after just over one second.
-		if (d>1) {
+		if (elapsed>1) {
 			Destroy(this.gameObject);
 		}
 	}

@@ -26,7 +26,7 @@ public class gGame : MonoBehaviour
 	public GameObject[] level;
 	public GameObject player;
 	public RCCCarControllerV2 playercar;
-	int tt=0;
+	int frameCount=0;
 	public float moveUp;
 	public float moveDown;
 	public GameObject screenGame;
@@ -70,23 +70,23 @@ public class gGame : MonoBehaviour
 	public void SetUp() {
 		// Each up1 step adds 10 to the top speed: up1 = 2 gives 60.
 		playercar.maxspeed=40+Up.up1*10;
-		var tmp=playercar.FrontLeftWheelCollider.suspensionSpring;
+		var spring=playercar.FrontLeftWheelCollider.suspensionSpring;
 		// Each up2 step lowers the spring target by 1/15: up2 = 3 gives 0.5.
-		tmp.targetPosition=0.7f-(Up.up2/15f);
-		playercar.FrontLeftWheelCollider.suspensionSpring=tmp;
+		spring.targetPosition=0.7f-(Up.up2/15f);
+		playercar.FrontLeftWheelCollider.suspensionSpring=spring;
 		// Every wheel starts from the front-left spring, so all four end with the same settings.
-		tmp=playercar.FrontLeftWheelCollider.suspensionSpring;
-		tmp.targetPosition=0.7f-(Up.up2/15f);
-		playercar.FrontRightWheelCollider.suspensionSpring=tmp;
-		tmp=playercar.FrontLeftWheelCollider.suspensionSpring;
-		tmp.targetPosition=0.7f-(Up.up2/15f);
-		playercar.RearLeftWheelCollider.suspensionSpring=tmp;
-		tmp=playercar.FrontLeftWheelCollider.suspensionSpring;
-		tmp.targetPosition=0.7f-(Up.up2/15f);
-		playercar.RearRightWheelCollider.suspensionSpring=tmp;
-		foreach (rotateinair tmpr in button) {
+		spring=playercar.FrontLeftWheelCollider.suspensionSpring;
+		spring.targetPosition=0.7f-(Up.up2/15f);
+		playercar.FrontRightWheelCollider.suspensionSpring=spring;
+		spring=playercar.FrontLeftWheelCollider.suspensionSpring;
+		spring.targetPosition=0.7f-(Up.up2/15f);
+		playercar.RearLeftWheelCollider.suspensionSpring=spring;
+		spring=playercar.FrontLeftWheelCollider.suspensionSpring;
+		spring.targetPosition=0.7f-(Up.up2/15f);
+		playercar.RearRightWheelCollider.suspensionSpring=spring;
+		foreach (rotateinair rotator in button) {
 			// up4 = 2 gives 0.6.
-			tmpr.rotateforce=0.4f+0.1f*Up.up4;
+			rotator.rotateforce=0.4f+0.1f*Up.up4;
 		}
 	}
 	public struct upgrade
@@ -118,13 +118,13 @@ public class gGame : MonoBehaviour
 	void Update ()
 	{
 		if (!pause) {
-			// tt counts only unpaused frames.
-			tt++;
+			// Counts only unpaused frames.
+			frameCount++;
 		}
 	}
 	
 	void SoundUpd() {
-		if (tt%2==0) {
+		if (frameCount%2==0) {
 			_snd.pitch=0.8f;
 		}
 	}
@@ -141,7 +141,7 @@ public class gGame : MonoBehaviour
 	
 	void CheckGameRules (int id)
 	{
-		if (tt%30==0) {
+		if (frameCount%30==0) {
 		}
 	}
 	
@@ -160,7 +160,7 @@ public class gGame : MonoBehaviour
 		// nothing.
 		id = id - 1;
 		if (level.Length>id) {
-			GameObject tmp=Instantiate (level[id]);
+			GameObject levelObject=Instantiate (level[id]);
 			projector=GameObject.Find("LightF");
 			// Level 7 onward (index 6 and up) is lit as night with headlights on.
 			if (id>5) {
@@ -192,7 +192,7 @@ public class gGame : MonoBehaviour
 				dirlight.color=new Color(1f,1f,1f,1f);
 				RenderSettings.ambientLight=new Color(0.2f,0.2f,0.2f,1f);
 			}
-			if (tmp!=null) {
+			if (levelObject!=null) {
 				// Runs after the level instance exists, so its start and end markers can be found.
 				cdist.SetDist();
 			}
@@ -301,12 +301,12 @@ public class gGame : MonoBehaviour
 	/// the key does not exist yet.
 	/// </summary>
 	void SetLevelStar (int stars) {
-		int tmp;
+		int saved;
 		string keyname="lvl" + (p_currentLevel).ToString();
-		tmp = 0;
+		saved = 0;
 		if (PlayerPrefs.HasKey(keyname)) {
-			tmp = PlayerPrefs.GetInt(keyname);
-			if (tmp<stars) {
+			saved = PlayerPrefs.GetInt(keyname);
+			if (saved<stars) {
 				PlayerPrefs.SetInt(keyname,stars);
 			}
 		}

@@ -44,14 +44,14 @@ public class gLevels : MonoBehaviour
 				if (i==p_endedLevel) {
 					btn[i].transform.FindChild("Image").GetComponent<Image>().sprite=star[0];
 				} else {
-					int l=0;
+					int stars=0;
 					string keyname="lvl" + (i+1).ToString();
 					if (PlayerPrefs.HasKey(keyname)) {
-						l=PlayerPrefs.GetInt(keyname);
+						stars=PlayerPrefs.GetInt(keyname);
 					}
 					// Stored values outside 0–3 leave the sprite unchanged.
-					if (l>=0 && l<4) {
-						btn[i].transform.FindChild("Image").GetComponent<Image>().sprite=star[l];
+					if (stars>=0 && stars<4) {
+						btn[i].transform.FindChild("Image").GetComponent<Image>().sprite=star[stars];
 					}
 				}
 			}
