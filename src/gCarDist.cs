@@ -21,7 +21,7 @@ public class gCarDist : MonoBehaviour {
 		imgX=dist+20;
 		start=GameObject.Find("start").transform;
 		end=GameObject.Find("end").transform;
-		car=FindObjectOfType<RCCCarControllerV2>().gameObject.transform;
+		car=FindObjectOfType<RCCCarControllerV2>().transform;
 		float spos=start.position.z;
 		float epos=end.position.z;
 		dist=epos-spos;

@@ -289,7 +289,7 @@ public class gGame : MonoBehaviour
 	/// </summary>
 	int GetLevelStar () {
 		int res=0;
-		string keyname="lvl" + (p_currentLevel).ToString();
+		string keyname="lvl" + p_currentLevel.ToString();
 		if (PlayerPrefs.HasKey(keyname)) {
 			res=PlayerPrefs.GetInt(keyname);
 		}
@@ -301,11 +301,9 @@ public class gGame : MonoBehaviour
 	/// the key does not exist yet.
 	/// </summary>
 	void SetLevelStar (int stars) {
-		int saved;
-		string keyname="lvl" + (p_currentLevel).ToString();
-		saved = 0;
+		string keyname="lvl" + p_currentLevel.ToString();
 		if (PlayerPrefs.HasKey(keyname)) {
-			saved = PlayerPrefs.GetInt(keyname);
+			int saved = PlayerPrefs.GetInt(keyname);
 			if (saved<stars) {
 				PlayerPrefs.SetInt(keyname,stars);
 			}
